@@ -1,7 +1,6 @@
 using System;
 using OpenSim.Region.ScriptEngine.Shared;
-using OpenSim.Region.ScriptEngine.Shared.LSL_Types;
-using Object = OpenSim.Region.ScriptEngine.Shared.LSL_Types.Object;
+using static OpenSim.Region.ScriptEngine.Shared.LSL_Types;
 
 
 
