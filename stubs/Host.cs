@@ -12,7 +12,7 @@ namespace OpenSim.Region.ScriptEngine.Shared.Api.Runtime
     public class Host
     {
         public readonly World World = new World();
-        public string State = "default";
+        string State = "default";
         readonly Type type;
         ScriptBaseClass script;
 
@@ -138,7 +138,7 @@ namespace OpenSim.Region.ScriptEngine.Shared.Api.Runtime
 
         /// <summary>Calls the current state's handler with as many of the arguments as it declares,
         /// then carries out what the handler asked for and the events that it made the region raise.</summary>
-        public void Deliver(string name, params object[] args)
+        void Deliver(string name, params object[] args)
         {
             if (World.Removed)
             {

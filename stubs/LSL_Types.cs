@@ -25,25 +25,8 @@ namespace OpenSim.Region.ScriptEngine.Shared
             public static bool operator false(LSLInteger i) => i.value == 0;
 
             public static LSLInteger operator !(LSLInteger i) => i.value == 0 ? 1 : 0;
-            public static LSLInteger operator ~(LSLInteger i) => ~i.value;
-            public static LSLInteger operator -(LSLInteger i) => -i.value;
-            public static LSLInteger operator ++(LSLInteger i) => i.value + 1;
-            public static LSLInteger operator --(LSLInteger i) => i.value - 1;
-            public static LSLInteger operator +(LSLInteger a, LSLInteger b) => a.value + b.value;
-            public static LSLInteger operator -(LSLInteger a, LSLInteger b) => a.value - b.value;
-            public static LSLInteger operator *(LSLInteger a, LSLInteger b) => a.value * b.value;
-            public static LSLInteger operator /(LSLInteger a, LSLInteger b) => a.value / b.value;
             public static LSLInteger operator &(LSLInteger a, LSLInteger b) => a.value & b.value;
-            public static LSLInteger operator |(LSLInteger a, LSLInteger b) => a.value | b.value;
-            public static bool operator ==(LSLInteger a, LSLInteger b) => a.value == b.value;
-            public static bool operator !=(LSLInteger a, LSLInteger b) => a.value != b.value;
-            public static bool operator <(LSLInteger a, LSLInteger b) => a.value < b.value;
-            public static bool operator >(LSLInteger a, LSLInteger b) => a.value > b.value;
-            public static bool operator <=(LSLInteger a, LSLInteger b) => a.value <= b.value;
-            public static bool operator >=(LSLInteger a, LSLInteger b) => a.value >= b.value;
 
-            public override bool Equals(object o) => o is LSLInteger i && i.value == value;
-            public override int GetHashCode() => value;
             public override string ToString() => value.ToString(Invariant);
         }
 
@@ -59,20 +42,6 @@ namespace OpenSim.Region.ScriptEngine.Shared
             public static implicit operator LSLFloat(LSLInteger i) => new LSLFloat(i.value);
             public static explicit operator LSLInteger(LSLFloat f) => (int)f.value;
 
-            public static LSLFloat operator -(LSLFloat f) => -f.value;
-            public static LSLFloat operator +(LSLFloat a, LSLFloat b) => a.value + b.value;
-            public static LSLFloat operator -(LSLFloat a, LSLFloat b) => a.value - b.value;
-            public static LSLFloat operator *(LSLFloat a, LSLFloat b) => a.value * b.value;
-            public static LSLFloat operator /(LSLFloat a, LSLFloat b) => a.value / b.value;
-            public static bool operator ==(LSLFloat a, LSLFloat b) => a.value == b.value;
-            public static bool operator !=(LSLFloat a, LSLFloat b) => a.value != b.value;
-            public static bool operator <(LSLFloat a, LSLFloat b) => a.value < b.value;
-            public static bool operator >(LSLFloat a, LSLFloat b) => a.value > b.value;
-            public static bool operator <=(LSLFloat a, LSLFloat b) => a.value <= b.value;
-            public static bool operator >=(LSLFloat a, LSLFloat b) => a.value >= b.value;
-
-            public override bool Equals(object o) => o is LSLFloat f && f.value == value;
-            public override int GetHashCode() => value.GetHashCode();
             public override string ToString() => value.ToString("0.000000", Invariant);
         }
 
@@ -98,13 +67,8 @@ namespace OpenSim.Region.ScriptEngine.Shared
                 return d;
             }
 
-            public static LSLString operator +(LSLString a, LSLString b) => new LSLString((string)a + (string)b);
             public static bool operator ==(LSLString a, LSLString b) => (string)a == (string)b;
             public static bool operator !=(LSLString a, LSLString b) => (string)a != (string)b;
-            public static bool operator ==(LSLString a, string b) => (string)a == b;
-            public static bool operator !=(LSLString a, string b) => (string)a != b;
-            public static bool operator ==(string a, LSLString b) => a == (string)b;
-            public static bool operator !=(string a, LSLString b) => a != (string)b;
 
             public override bool Equals(object o) => o is LSLString s && s == this;
             public override int GetHashCode() => ((string)this).GetHashCode();
