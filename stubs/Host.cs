@@ -12,7 +12,7 @@ namespace OpenSim.Region.ScriptEngine.Shared.Api.Runtime
     public class Host
     {
         public readonly World World = new World();
-        string State = "default";
+        string state = "default";
         readonly Type type;
         ScriptBaseClass script;
 
@@ -125,7 +125,7 @@ namespace OpenSim.Region.ScriptEngine.Shared.Api.Runtime
         {
             script = (ScriptBaseClass)Activator.CreateInstance(type);
             script.World = World;
-            State = "default";
+            state = "default";
             World.PendingReset = false;
             World.PendingState = null;
             World.Timer = 0;
@@ -145,11 +145,11 @@ namespace OpenSim.Region.ScriptEngine.Shared.Api.Runtime
                 World.Output($"? {name}: the script is no longer running");
                 return;
             }
-            MethodInfo handler = type.GetMethod(State + "_event_" + name);
+            MethodInfo handler = type.GetMethod(state + "_event_" + name);
             if (handler == null) return;
             object[] values = handler.GetParameters()
                 .Select((p, i) => Convert(i < args.Length ? args[i] : "", p.ParameterType)).ToArray();
-            World.Output($"[{State}] {name}({string.Join(", ", values.Select(World.Format))})");
+            World.Output($"[{state}] {name}({string.Join(", ", values.Select(World.Format))})");
             handler.Invoke(script, values);
 
             if (World.PendingReset)
@@ -160,7 +160,7 @@ namespace OpenSim.Region.ScriptEngine.Shared.Api.Runtime
                 World.PendingState = null;
                 Deliver("state_exit");
                 World.Timer = 0;
-                State = next;
+                state = next;
                 Deliver("state_entry");
             }
             while (World.Raised.Count > 0)

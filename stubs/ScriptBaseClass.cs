@@ -122,7 +122,7 @@ namespace OpenSim.Region.ScriptEngine.Shared.ScriptBase
         // The prim and the region
 
         public LSLString llGetOwner() => World.Owner;
-        public LSLString llDetectedKey(int n) => World.Detected;
+        public LSLString llDetectedKey(int n) => World.Toucher ?? World.Owner;
         public LSLString llAvatarOnSitTarget() => World.Sitter == "" ? NULL_KEY : World.Sitter;
         public LSLString llGetScriptName() => World.ScriptName;
         public LSLFloat llGround(Vector3 offset) => World.Ground;

@@ -39,8 +39,6 @@ namespace OpenSim.Region.ScriptEngine.Shared.Api.Runtime
         public readonly List<string> Log = new List<string>();
         public Action<string> Output = _ => { };
 
-        public string Detected => Toucher ?? Owner;
-
         public void Tell(string call, params object[] args)
         {
             string line = call + "(" + string.Join(", ", args.Select(Format)) + ")";
