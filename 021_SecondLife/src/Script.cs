@@ -75,6 +75,7 @@ public class Script : OpenSim.Region.ScriptEngine.Shared.ScriptBase.ScriptBaseCl
             if (errCount > 20)
             {
                 llSetPos(originalPos);
+                pos = originalPos;
                 break;
             }
         } while (distance > maxDistance);
