@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using OpenSim.Region.ScriptEngine.Shared.Api.Runtime;
 
@@ -15,6 +16,9 @@ static class Drive
         host.Word(word);
         return host.World.Log.Skip(seen).ToArray();
     }
+
+    /// <summary>Distance in the horizontal plane.</summary>
+    public static double Across(double x1, double y1, double x2, double y2) => Math.Sqrt(Math.Pow(x1 - x2, 2) + Math.Pow(y1 - y2, 2));
 
     public static string Linked(int link, string msg) => $"llMessageLinked({link}, 0, \"{msg}\", \"{Null}\")";
 }

@@ -114,7 +114,7 @@ public class JobTests
         {
             Assert.Contains(Next(wanderer, "timer"), line => line.StartsWith("llMoveToTarget("));
             var pos = wanderer.World.Pos;
-            Assert.InRange(Math.Sqrt(Math.Pow(pos.x - x, 2) + Math.Pow(pos.y - y, 2)), 0, 5);
+            Assert.InRange(Across(pos.x, pos.y, x, y), 0, 5);
             Assert.Equal(z, pos.z);
         }
     }
@@ -139,7 +139,7 @@ public class JobTests
         {
             var log = Next(orca, "timer");
             var pos = orca.World.Pos;
-            Assert.InRange(Math.Sqrt(Math.Pow(pos.x - before.x, 2) + Math.Pow(pos.y - before.y, 2)), 1, 3.0001);
+            Assert.InRange(Across(pos.x, pos.y, before.x, before.y), 1, 3.0001);
             if (tick > 20 && tick < 40) Assert.InRange(Math.Abs(pos.z - 20), 1e-6, 4);
             else Assert.Equal(20, pos.z);
             string linked = tick == 20 || tick == 35 ? Linked(-1, "on") : tick == 27 || tick > 37 ? Linked(-1, "off") : null;
@@ -164,11 +164,11 @@ public class JobTests
         {
             Assert.True(tick < 1000, "the whale stopped reaching its waypoints");
             if (!Next(whale, "timer").Any(line => line.StartsWith("llMoveToTarget("))) arrivals.Add(whale.World.Pos);
-            Assert.InRange(Math.Sqrt(Math.Pow(whale.World.Pos.x - before.x, 2) + Math.Pow(whale.World.Pos.y - before.y, 2)), 0, 2.0001);
+            Assert.InRange(Across(whale.World.Pos.x, whale.World.Pos.y, before.x, before.y), 0, 2.0001);
             before = whale.World.Pos;
         }
         foreach (var arrival in new[] { arrivals[0], arrivals[waypoints] })
-            Assert.InRange(Math.Sqrt(Math.Pow(arrival.x - x, 2) + Math.Pow(arrival.y - y, 2)), 0, 1);
+            Assert.InRange(Across(arrival.x, arrival.y, x, y), 0, 1);
         var stop = Next(whale, "touch_start:1");
         Assert.Equal("llOwnerSay(\"whale is stopped\")", stop[0]);
         Assert.Contains("llSetTimerEvent(0.000000)", stop);
