@@ -70,6 +70,11 @@ namespace OpenSim.Region.ScriptEngine.Shared.Api.Runtime
                 World.Output("? timer: no timer is set");
                 return;
             }
+            if (name == "control" && World.Controls == 0)
+            {
+                World.Output("? control: no controls are taken");
+                return;
+            }
             if (name == "no_sensor")
             {
                 if (!World.SensorPending)
@@ -130,6 +135,7 @@ namespace OpenSim.Region.ScriptEngine.Shared.Api.Runtime
             World.PendingState = null;
             World.Timer = 0;
             World.SensorPending = false;
+            World.Controls = 0;
             World.Permissions = 0;
             World.PermissionsKey = ScriptBaseClass.NULL_KEY;
             World.PermissionsAsked = null;

@@ -83,16 +83,16 @@ namespace OpenSim.Region.ScriptEngine.Shared.ScriptBase
             double cy = Math.Cos(v.y / 2), sy = Math.Sin(v.y / 2);
             double cz = Math.Cos(v.z / 2), sz = Math.Sin(v.z / 2);
             return new Quaternion(
-                sx * cy * cz + cx * sy * sz,
-                cx * sy * cz - sx * cy * sz,
-                cx * cy * sz + sx * sy * cz,
-                cx * cy * cz - sx * sy * sz);
+                sx * cy * cz - cx * sy * sz,
+                cx * sy * cz + sx * cy * sz,
+                cx * cy * sz - sx * sy * cz,
+                cx * cy * cz + sx * sy * sz);
         }
 
         public Vector3 llRot2Euler(Quaternion r) => new Vector3(
-            Math.Atan2(2 * (r.s * r.x - r.y * r.z), 1 - 2 * (r.x * r.x + r.y * r.y)),
-            Math.Asin(Math.Clamp(2 * (r.x * r.z + r.y * r.s), -1, 1)),
-            Math.Atan2(2 * (r.s * r.z - r.x * r.y), 1 - 2 * (r.y * r.y + r.z * r.z)));
+            Math.Atan2(2 * (r.s * r.x + r.y * r.z), 1 - 2 * (r.x * r.x + r.y * r.y)),
+            Math.Asin(Math.Clamp(2 * (r.y * r.s - r.x * r.z), -1, 1)),
+            Math.Atan2(2 * (r.s * r.z + r.x * r.y), 1 - 2 * (r.y * r.y + r.z * r.z)));
 
         public LSLInteger llStringLength(string s) => s.Length;
 
@@ -253,8 +253,19 @@ namespace OpenSim.Region.ScriptEngine.Shared.ScriptBase
         public void llSetCameraParams(list rules) => World.Tell(nameof(llSetCameraParams), rules);
         public void llClearCameraParams() => World.Tell(nameof(llClearCameraParams));
         public void llParticleSystem(list rules) => World.Tell(nameof(llParticleSystem), rules);
-        public void llTakeControls(int controls, int accept, int pass_on) => World.Tell(nameof(llTakeControls), controls, accept, pass_on);
-        public void llReleaseControls() => World.Tell(nameof(llReleaseControls));
+        public void llTakeControls(int controls, int accept, int pass_on)
+        {
+            World.Tell(nameof(llTakeControls), controls, accept, pass_on);
+            if ((World.Permissions & PERMISSION_TAKE_CONTROLS) != 0)
+                World.Controls = controls;
+        }
+
+        public void llReleaseControls()
+        {
+            World.Tell(nameof(llReleaseControls));
+            World.Controls = 0;
+        }
+
         public void llSay(int channel, string msg) => World.Tell(nameof(llSay), channel, msg);
         public void llOwnerSay(string msg) => World.Tell(nameof(llOwnerSay), msg);
         public void llInstantMessage(string user, string msg) => World.Tell(nameof(llInstantMessage), user, msg);

@@ -29,6 +29,8 @@ namespace OpenSim.Region.ScriptEngine.Shared.Api.Runtime
         public string PermissionsKey = ScriptBaseClass.NULL_KEY;
         /// <summary>The avatar of the last llRequestPermissions, until it is answered.</summary>
         public string PermissionsAsked;
+        /// <summary>The controls the script took with PERMISSION_TAKE_CONTROLS granted.</summary>
+        public int Controls;
         public double Timer;
         public bool SensorPending, Attached;
 

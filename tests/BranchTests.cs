@@ -50,6 +50,7 @@ public class BranchTests
         Assert.DoesNotContain("llSetVehicleType(2)", log);
         Assert.Equal("", car.World.Sitter);
         Assert.Null(car.World.PermissionsAsked);
+        Assert.Empty(Next(car, "control:OTHER:1:1"));
     }
 
     [Fact]

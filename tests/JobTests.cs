@@ -36,8 +36,8 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData("010_SecondLife", "llSitTarget(<0.00000, 0.95000, 0.35000>, <-0.50000, -0.50000, -0.50000, 0.50000>)")]
-    [InlineData("036_SecondLife", "llSay(0, \"started\")", "llSitTarget(<-0.10000, -0.50000, -0.90000>, <0.70711, -0.70711, 0.00000, 0.00000>)")]
+    [InlineData("010_SecondLife", "llSitTarget(<0.00000, 0.95000, 0.35000>, <-0.50000, 0.50000, -0.50000, 0.50000>)")]
+    [InlineData("036_SecondLife", "llSay(0, \"started\")", "llSitTarget(<-0.10000, -0.50000, -0.90000>, <0.70711, 0.70711, 0.00000, 0.00000>)")]
     public void SeatsWithASitRotation(string script, params string[] log)
     {
         Assert.Equal(log, Run(script).World.Log);
@@ -47,7 +47,7 @@ public class JobTests
     public void SeatsThreeLinks()
     {
         Assert.Equal(new[] { 1, 2, 3 }.Select(link =>
-            $"llLinkSitTarget({link}, <0.00000, {(link == 1 ? "0.95000" : "0.80000")}, 0.35000>, <-0.50000, -0.50000, -0.50000, 0.50000>)"),
+            $"llLinkSitTarget({link}, <0.00000, {(link == 1 ? "0.95000" : "0.80000")}, 0.35000>, <-0.50000, 0.50000, -0.50000, 0.50000>)"),
             Run("035_SecondLife").World.Log);
     }
 
@@ -180,7 +180,7 @@ public class JobTests
         var car = Run("026_SecondLife", "ground=21", $"sitter={Owner}", "changed:32");
         Assert.Contains("llSetVehicleType(2)", car.World.Log);
         Assert.Contains("llSetStatus(1, 1)", car.World.Log);
-        Assert.Equal(new[] { "llTakeControls(831, 1, 0)" }, Next(car, "run_time_permissions:1040"));
+        Assert.Equal(new[] { "llTakeControls(831, 1, 0)" }, Next(car, "run_time_permissions:20"));
         var forward = Next(car, $"control:{Owner}:1:1");
         Assert.Contains("llSetVehicleVectorParam(18, <12.00000, 0.00000, 0.00000>)", forward);
         Assert.Contains(Linked(-2, "F"), forward);
