@@ -203,6 +203,19 @@ namespace OpenSim.Region.ScriptEngine.Shared.ScriptBase
             World.PermissionsAsked = agent;
         }
 
+        public void llTakeControls(int controls, int accept, int pass_on)
+        {
+            World.Tell(nameof(llTakeControls), controls, accept, pass_on);
+            if ((World.Permissions & PERMISSION_TAKE_CONTROLS) != 0)
+                World.Controls = controls;
+        }
+
+        public void llReleaseControls()
+        {
+            World.Tell(nameof(llReleaseControls));
+            World.Controls = 0;
+        }
+
         public void llUnSit(string agent)
         {
             World.Tell(nameof(llUnSit), agent);
@@ -253,19 +266,6 @@ namespace OpenSim.Region.ScriptEngine.Shared.ScriptBase
         public void llSetCameraParams(list rules) => World.Tell(nameof(llSetCameraParams), rules);
         public void llClearCameraParams() => World.Tell(nameof(llClearCameraParams));
         public void llParticleSystem(list rules) => World.Tell(nameof(llParticleSystem), rules);
-        public void llTakeControls(int controls, int accept, int pass_on)
-        {
-            World.Tell(nameof(llTakeControls), controls, accept, pass_on);
-            if ((World.Permissions & PERMISSION_TAKE_CONTROLS) != 0)
-                World.Controls = controls;
-        }
-
-        public void llReleaseControls()
-        {
-            World.Tell(nameof(llReleaseControls));
-            World.Controls = 0;
-        }
-
         public void llSay(int channel, string msg) => World.Tell(nameof(llSay), channel, msg);
         public void llOwnerSay(string msg) => World.Tell(nameof(llOwnerSay), msg);
         public void llInstantMessage(string user, string msg) => World.Tell(nameof(llInstantMessage), user, msg);
