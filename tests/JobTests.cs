@@ -16,13 +16,13 @@ public class JobTests
     [InlineData("008_SecondLife", "<0.01000, 0.00000, -0.20000>, 0.750000, 1.000000")]
     [InlineData("009_SecondLife", "<0.00000, 8.00000, 0.00000>, 1.000000, 1.000000")]
     [InlineData("011_SecondLife", "<0.00000, 0.00000, 0.08000>, 2.000000, 3.000000")]
-    [InlineData("012_SecondLife", "<0.00000, 0.00000, 1.00000>, 0.250000, 0.000000")]
+    [InlineData("012_SecondLife", "<0.00000, 0.00000, 1.00000>, 0.250000, 1.000000")]
     [InlineData("013_SecondLife", "<0.01000, 0.00000, 0.08000>, 1.000000, 1.000000")]
     [InlineData("016_SecondLife", "<0.01000, 0.00000, -0.20000>, 0.500000, 1.000000")]
     [InlineData("017_SecondLife", "<0.01000, 0.00000, 0.18000>, 1.000000, 1.000000")]
     [InlineData("019_SecondLife", "<0.00000, 0.00000, -0.03000>, 1.000000, 1.000000")]
     [InlineData("020_SecondLife", "<0.01000, 0.00000, 0.17000>, 1.000000, 1.000000")]
-    [InlineData("023_SecondLife", "<0.00000, 0.00000, 1.00000>, 0.100000, 0.000000")]
+    [InlineData("023_SecondLife", "<0.00000, 0.00000, 1.00000>, 0.100000, 1.000000")]
     public void SpinsOnStart(string script, string omega)
     {
         Assert.Equal(new[] { $"llTargetOmega({omega})" }, Run(script).World.Log);
@@ -117,6 +117,9 @@ public class JobTests
             Assert.InRange(Across(pos.x, pos.y, x, y), 0, 5);
             Assert.Equal(z, pos.z);
         }
+        wanderer.Word($"pos={x - 60},{y + 70},{z}");
+        Next(wanderer, "timer");
+        Assert.InRange(Across(wanderer.World.Pos.x, wanderer.World.Pos.y, x, y), 0, 5);
     }
 
     [Fact]
@@ -192,7 +195,7 @@ public class JobTests
         Assert.StartsWith("llSensor(", Assert.Single(Next(car, "no_sensor")));
         car.Word("sitter=");
         var parked = Next(car, "changed:32");
-        Assert.Equal(new[] { "llSetStatus(1, 0)", "llSetPos(<128.00000, 128.00000, 21.52000>)" }, parked.Take(2));
+        Assert.Equal(new[] { "llStopSound()", "llSetStatus(1, 0)", "llSetPos(<128.00000, 128.00000, 21.52000>)" }, parked.Take(3));
         Assert.Contains("llReleaseControls()", parked);
         Assert.Empty(Next(car, "no_sensor"));
         Assert.False(car.World.SensorPending);
@@ -260,6 +263,7 @@ public class JobTests
     {
         var pose = Run("039_SecondLife", "water=20");
         Assert.Equal(new[] { "llAttachToAvatar(28)", "llStartAnimation(\"Sit Crossed\")", "llSetTimerEvent(1.000000)" }, pose.World.Log);
+        Assert.Equal(new[] { $"llRequestPermissions(\"{Owner}\", 48)" }, Next(pose, "on_rez:1"));
         pose.Word("pos=128,128,23");
         Assert.Empty(Next(pose, "timer"));
         pose.Word("pos=128,128,23.5");

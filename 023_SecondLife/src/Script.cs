@@ -11,9 +11,9 @@ namespace SecondLife
 
         public void default_event_state_entry()
         {
-            // Spin axis (0,0,1) is local up; rate 0.1 rad/s; gain 0 sets rotation without physics
-            // torque.
-            base.llTargetOmega(new OpenSim.Region.ScriptEngine.Shared.LSL_Types.Vector3( 0, 0, 1 ), ((double) (0.1)), ((double) (0)));
+            // Spin axis (0,0,1) is local up; rate 0.1 rad/s; gain 1, as gain 0 would stop the
+            // spin.
+            base.llTargetOmega(new OpenSim.Region.ScriptEngine.Shared.LSL_Types.Vector3( 0, 0, 1 ), ((double) (0.1)), ((double) (1)));
         }
     }
 }

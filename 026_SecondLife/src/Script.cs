@@ -33,6 +33,7 @@ namespace SecondLife {
 		private LSL_Integer Run;
 		private LSL_String sit_message;
 		private LSL_String not_owner_message;
+		private LSL_Integer o;
 
 		// global script variables
 		public Script() {
@@ -56,6 +57,7 @@ namespace SecondLife {
 			Run = new LSL_Integer(0);
 			sit_message = new LSL_String("Ride");
 			not_owner_message = new LSL_String("You are not the owner of this vehicle, buy a copy for 0$ and have your own to test in this sim. It will not work in other Open Sim Regions.");
+			o = new LSL_Integer(0);
 		}
 
 		// user-defined functions
@@ -96,6 +98,10 @@ namespace SecondLife {
 			// matching the "S" and "WC" defaults of the fields.
 			llMessageLinked(-2, (LSL_Integer) new LSL_Integer(0), (LSL_String) new LSL_String("S"), "00000000-0000-0000-0000-000000000000");
 			llMessageLinked(-2, (LSL_Integer) new LSL_Integer(0), (LSL_String) new LSL_String("WC"), "00000000-0000-0000-0000-000000000000");
+			Wheeldir = new LSL_String("WC");
+			NewWheeldir = new LSL_String("WC");
+			Wheelrot = new LSL_String("S");
+			NewWheelrot = new LSL_String("S");
 			Run = new LSL_Integer(0);
 		}
 
@@ -107,7 +113,6 @@ namespace SecondLife {
 		}
 
 		private void Sound(LSL_Integer n) {
-			LSL_Integer o=new LSL_Integer(0);
 			if(n!=o) {
 				o=n;
 				if(n==new LSL_Integer(2)) {

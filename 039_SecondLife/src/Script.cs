@@ -11,7 +11,7 @@ namespace SecondLife
 
         public void default_event_on_rez(global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger rezzed)
         {
-            llRequestPermissions(llGetOwner(), 16)
+            llRequestPermissions(llGetOwner(), 16 | 32)
             ;
         }
 
@@ -67,7 +67,7 @@ namespace SecondLife
 
         public void default_event_timer()
         {
-            global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat water = llWater(llGetPos())
+            global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat water = llWater(new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.Vector3(0, 0, 0))
             ;
             // Detaches only when the object's position is more than 3 metres above the water
             // height at that point, e.g. water at 20 means z must exceed 23.

@@ -48,7 +48,7 @@ namespace SecondLife
                 }
                 else
                 {
-                    l1 = (LSLString)"00";
+                    l1 = (LSLString)"01";
                     l2 = (LSLString)"." + llGetSubString(s, (LSLInteger)(0), (LSLInteger)(6));
                 }
             }
