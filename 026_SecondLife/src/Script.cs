@@ -1,6 +1,4 @@
 using OpenSim.Region.ScriptEngine.Shared.Api.Runtime;
-using System.Xml.Serialization;
-using LSL_Byte    = OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger;
 using LSL_Float   = OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat;
 using LSL_Integer = OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger;
 using LSL_Key     = OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLString;
@@ -33,7 +31,7 @@ namespace SecondLife {
 		private LSL_Integer Run;
 		private LSL_String sit_message;
 		private LSL_String not_owner_message;
-		private LSL_Integer o;
+		private LSL_Integer oldsound;
 
 		// global script variables
 		public Script() {
@@ -57,7 +55,7 @@ namespace SecondLife {
 			Run = new LSL_Integer(0);
 			sit_message = new LSL_String("Ride");
 			not_owner_message = new LSL_String("You are not the owner of this vehicle, buy a copy for 0$ and have your own to test in this sim. It will not work in other Open Sim Regions.");
-			o = new LSL_Integer(0);
+			oldsound = new LSL_Integer(0);
 		}
 
 		// user-defined functions
@@ -113,8 +111,8 @@ namespace SecondLife {
 		}
 
 		private void Sound(LSL_Integer n) {
-			if(n!=o) {
-				o=n;
+			if(n!=oldsound) {
+				oldsound=n;
 				if(n==new LSL_Integer(2)) {
 					llLoopSound((LSL_String) new LSL_String("RUNNING"),(LSL_Float) new LSL_Integer(1));
 				} else if(n==new LSL_Integer(1)) {

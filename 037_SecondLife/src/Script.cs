@@ -53,7 +53,7 @@ public partial class Script : OpenSim.Region.ScriptEngine.Shared.ScriptBase.Scri
     }
     public void default_event_timer()
     {
-        LSL_Types.LSLInteger groupount = new LSL_Types.LSLInteger(0);
+        LSL_Types.LSLInteger errCount = new LSL_Types.LSLInteger(0);
         LSL_Types.Vector3 target = llGetPos();
         do
         {
@@ -75,10 +75,10 @@ public partial class Script : OpenSim.Region.ScriptEngine.Shared.ScriptBase.Scri
                 if ((bool)(y == (new LSL_Types.LSLInteger(1))))
                     dy *= (new LSL_Types.LSLInteger(-1));
             }
-            groupount++;
+            errCount++;
             // After 21 failed tries the object is sent home each pass, so the next trial step
             // starts within range and the loop can end.
-            if ((bool)(groupount > (new LSL_Types.LSLInteger(20))))
+            if ((bool)(errCount > (new LSL_Types.LSLInteger(20))))
             {
                 llSetPos(originalPos);
             }

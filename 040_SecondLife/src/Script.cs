@@ -28,14 +28,14 @@ namespace SecondLife
                 return;
             LSLString s = (LSLString)start_param;
             LSLInteger n = llStringLength(s);
-            LSLString l1 = (LSLString)"";
-            LSLString l2 = (LSLString)"";
+            LSLString index = (LSLString)"";
+            LSLString fraction = (LSLString)"";
             if ((bool)(n == new LSLInteger(9)))
             {
                 // With nine digits, the first two are the shape index and the remaining seven are
                 // the size fraction.
-                l1 = llGetSubString(s, (LSLInteger)(0), (LSLInteger)(1));
-                l2 = (LSLString)"0." + llGetSubString(s, (LSLInteger)(2), (LSLInteger)(8));
+                index = llGetSubString(s, (LSLInteger)(0), (LSLInteger)(1));
+                fraction = (LSLString)"0." + llGetSubString(s, (LSLInteger)(2), (LSLInteger)(8));
             }
             else
             {
@@ -43,30 +43,30 @@ namespace SecondLife
                 {
                     // With eight digits, the leading digit is padded to the index, so 12345678
                     // gives "01" and ".2345678".
-                    l1 = (LSLString)"0" + llGetSubString(s, (LSLInteger)(0), (LSLInteger)(0));
-                    l2 = (LSLString)"." + llGetSubString(s, (LSLInteger)(1), (LSLInteger)(7));
+                    index = (LSLString)"0" + llGetSubString(s, (LSLInteger)(0), (LSLInteger)(0));
+                    fraction = (LSLString)"." + llGetSubString(s, (LSLInteger)(1), (LSLInteger)(7));
                 }
                 else
                 {
-                    l1 = (LSLString)"01";
-                    l2 = (LSLString)"." + llGetSubString(s, (LSLInteger)(0), (LSLInteger)(6));
+                    index = (LSLString)"01";
+                    fraction = (LSLString)"." + llGetSubString(s, (LSLInteger)(0), (LSLInteger)(6));
                 }
             }
             // The index is shifted down by one before padding, so "12" becomes "11" and "01"
             // becomes "00".
-            l1 = generate_index((LSLInteger)l1 - (LSLInteger)((LSLInteger)1));
+            index = generate_index((LSLInteger)index - (LSLInteger)((LSLInteger)1));
             // Turns the object 90 degrees about the X axis, converted to radians.
             Quaternion rot = llEuler2Rot(new Vector3((LSLFloat)(new LSLFloat(90D) * (LSLFloat)(0.01745329238474369)), (LSLFloat)(new LSLFloat(0D)), (LSLFloat)(new LSLFloat(0D))));
             llSetRot(rot);
             // Size is the fraction times 20. For example, 123456789 gives "0.3456789", so the
             // scale is about 6.91 on every axis.
-            LSLFloat scale = (LSLFloat)(l2) * (LSLFloat)(new LSLFloat(2D)) * (LSLFloat)(new LSLFloat(10D));
+            LSLFloat scale = (LSLFloat)(fraction) * (LSLFloat)(new LSLFloat(2D)) * (LSLFloat)(new LSLFloat(10D));
             llSetScale(new Vector3((LSLFloat)(scale), (LSLFloat)(scale), (LSLFloat)(scale)));
-            LSLString pName = (LSLString)"geometry_" + l1;
+            LSLString pName = (LSLString)"geometry_" + index;
             // PRIM_TYPE (9) is set to a sculpted shape (7) using the named sculpt map, with sculpt
             // type 1.
             llSetPrimitiveParams(new list(9, 7, pName, 1));
-            LSLString tName = (LSLString)"texture_" + l1;
+            LSLString tName = (LSLString)"texture_" + index;
             // -1 means no inventory item of that name, so the texture is skipped and the default
             // stays.
             if ((bool)(llGetInventoryType(tName) != (LSLInteger)(-1)))
