@@ -9,8 +9,8 @@ namespace SecondLife
         {
             // Only the first detected toucher is given items, even when several touch at once;
             // type 7 selects notecards, indexed 0 and 1.
-            llGiveInventory((string)llDetectedKey((int)0), (string)llGetInventoryName(7, (int)0));
-            llGiveInventory((string)llDetectedKey((int)0), (string)llGetInventoryName(7, (int)1));
+            llGiveInventory((string)llDetectedKey(0), (string)llGetInventoryName(7, 0));
+            llGiveInventory((string)llDetectedKey(0), (string)llGetInventoryName(7, 1));
         }
     }
 }

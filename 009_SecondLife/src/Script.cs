@@ -13,7 +13,7 @@ namespace SecondLife {
             // Spins about the local Y axis: axis (0,8,0) with spinrate 1 gives 8 radians per
             // second, since the rate scales the axis length; gain 1 is the strength, and zero
             // would stop it.
-            base.llTargetOmega(new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.Vector3((double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0),(double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(8),(double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0)),(double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(1),(double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(1));
+            base.llTargetOmega(new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.Vector3((double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0),(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(8),(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0)),(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(1),(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(1));
         }
     }
 }

@@ -5,9 +5,9 @@ namespace SecondLife
         public Script()
         {
             open = new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0);
-            rotActual = new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.Quaternion((double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0), (double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0), (double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0), (double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0));
-            rot = new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.Quaternion((double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0), (double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0), (double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0), (double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0));
-            iniPos = new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.Vector3((double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0), (double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0), (double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0));
+            rotActual = new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.Quaternion((double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0), (double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0), (double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0), (double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0));
+            rot = new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.Quaternion((double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0), (double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0), (double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0), (double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0));
+            iniPos = new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.Vector3((double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0), (double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0), (double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat(0));
         }
         
         
@@ -17,7 +17,7 @@ namespace SecondLife
             // The start state rests only on region Y: below 140 the door counts as closed, at or
             // above 140 as open. Moving the object across that line changes how the first touch
             // turns it.
-            if (iniPos.y < (double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(140))
+            if (iniPos.y < (double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(140))
             {
                 open = new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0);
             }
@@ -36,7 +36,7 @@ namespace SecondLife
                 // 0.0174532923847436900 is the degrees-to-radians factor (PI/180) in single
                 // precision, so the Euler vector (0, 0, 90) becomes a quarter turn of about 1.5708
                 // radians about the Z (vertical) axis.
-                rot = base.llEuler2Rot(new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.Vector3((double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0), (double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0), (double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(90)) * 0.0174532923847436900d);
+                rot = base.llEuler2Rot(new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.Vector3((double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0), (double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0), (double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(90)) * 0.0174532923847436900d);
                 // Multiplying the current rotation by the delta on the right applies the quarter
                 // turn in the door's local frame, so a door that is already tilted still swings
                 // about its own vertical axis.
@@ -50,7 +50,7 @@ namespace SecondLife
                 rotActual = base.llGetRot();
                 // Negating the angle gives the exact inverse of the opening turn, so each close
                 // undoes one open and the door does not drift after repeated touches.
-                rot = base.llEuler2Rot(new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.Vector3((double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0), (double)(double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0), (double)(double)(-new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(90))) * 0.0174532923847436900d);
+                rot = base.llEuler2Rot(new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.Vector3((double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0), (double)new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0), (double)(-new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(90))) * 0.0174532923847436900d);
                 base.llSetRot(rotActual * rot);
                 base.llSetPos(base.llGetPos());
                 open = new global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0);

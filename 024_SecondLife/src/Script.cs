@@ -23,7 +23,7 @@ namespace SecondLife
             // Link number 2 is the second prim of the linkset, so the script changes that part,
             // not the prim holding the script. The list sets the prim type to cylinder with hole
             // shape 16, cut 0 to 1 and hollow 0, which is the solid closed state.
-            base.llSetLinkPrimitiveParams((int)new LSLInteger(2), new list(new object[] { 9, 1, 16, new Vector3((double) (double) new LSLFloat(0.000000),( double) (double) new LSLFloat(1.000000),( double) (double) new LSLFloat(0.000000)), (LSLFloat) (double) new LSLFloat(0.000000), new Vector3((double) (double) new LSLFloat(0.000000),( double) (double) new LSLFloat(0.000000),( double) (double) new LSLFloat(0.000000)), new Vector3((double) (double) new LSLFloat(1.000000),( double) (double) new LSLFloat(1.000000),( double) (double) new LSLFloat(0.000000)), new Vector3((double) (double) new LSLFloat(0.000000),( double) (double) new LSLFloat(0.000000),( double) (double) new LSLFloat(0.000000))}));
+            base.llSetLinkPrimitiveParams((int)new LSLInteger(2), new list(new object[] { 9, 1, 16, new Vector3((double)new LSLFloat(0.000000),(double)new LSLFloat(1.000000),(double)new LSLFloat(0.000000)), new LSLFloat(0.000000), new Vector3((double)new LSLFloat(0.000000),(double)new LSLFloat(0.000000),(double)new LSLFloat(0.000000)), new Vector3((double)new LSLFloat(1.000000),(double)new LSLFloat(1.000000),(double)new LSLFloat(0.000000)), new Vector3((double)new LSLFloat(0.000000),(double)new LSLFloat(0.000000),(double)new LSLFloat(0.000000))}));
         }
 
         public void default_event_touch_start(LSLInteger t)
@@ -39,7 +39,7 @@ namespace SecondLife
             // Same parameter list as the closed shape except the hollow value, 0.85 instead of
             // 0.0; keep the other entries identical or each touch would also change cut, twist,
             // taper or shear.
-            base.llSetLinkPrimitiveParams((int)new LSLInteger(2), new list(new object[] { 9, 1, 16, new Vector3((double) (double) new LSLFloat(0.000000),( double) (double) new LSLFloat(1.000000),( double) (double) new LSLFloat(0.000000)), (LSLFloat) (double) new LSLFloat(0.850000), new Vector3((double) (double) new LSLFloat(0.000000),( double) (double) new LSLFloat(0.000000),( double) (double) new LSLFloat(0.000000)), new Vector3((double) (double) new LSLFloat(1.000000),( double) (double) new LSLFloat(1.000000),( double) (double) new LSLFloat(0.000000)), new Vector3((double) (double) new LSLFloat(0.000000),( double) (double) new LSLFloat(0.000000),( double) (double) new LSLFloat(0.000000))}));
+            base.llSetLinkPrimitiveParams((int)new LSLInteger(2), new list(new object[] { 9, 1, 16, new Vector3((double)new LSLFloat(0.000000),(double)new LSLFloat(1.000000),(double)new LSLFloat(0.000000)), new LSLFloat(0.850000), new Vector3((double)new LSLFloat(0.000000),(double)new LSLFloat(0.000000),(double)new LSLFloat(0.000000)), new Vector3((double)new LSLFloat(1.000000),(double)new LSLFloat(1.000000),(double)new LSLFloat(0.000000)), new Vector3((double)new LSLFloat(0.000000),(double)new LSLFloat(0.000000),(double)new LSLFloat(0.000000))}));
         }
 
         public void open_event_touch_start(LSLInteger t)

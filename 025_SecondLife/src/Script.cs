@@ -28,8 +28,7 @@ namespace SecondLife
         {
             // The offset always stays within -4 to +4, so the leap arc during the window runs from
             // 16 to 24.
-            LSLFloat r = base.llSin((double)(double)((i - 20) * 40 / 3.1415927410125732)) * 4;
-            return r;
+            return base.llSin((double)((i - 20) * 40 / 3.1415927410125732)) * 4;
         }
 
         private void run()
@@ -71,8 +70,8 @@ namespace SecondLife
             if ((bool)(swim > 37)) base.llMessageLinked(-1, 0, "off", "00000000-0000-0000-0000-000000000000");
             // Between ticks 21 and 39 the target height follows calc's sine arc around 20; outside
             // that window it is held flat at 20. Tick 20 itself is still flat.
-            if ((bool)(swim > 20) && (bool)(swim < 40)) aimPos.z = (double)(double)(calc((LSLFloat)swim) + 20); else aimPos.z = (double)(double)20;
-            base.llLookAt(aimPos, (double)(double)(new LSLInteger(1)), 1.0);
+            if ((bool)(swim > 20) && (bool)(swim < 40)) aimPos.z = (double)(calc((LSLFloat)swim) + 20); else aimPos.z = (double)20;
+            base.llLookAt(aimPos, (double)(new LSLInteger(1)), 1.0);
             // Wrapping at 80 gives one leap per 80 ticks; at the 0.4 s interval that is 32
             // seconds.
             if ((bool)(swim == 80))
@@ -82,9 +81,9 @@ namespace SecondLife
             dist = base.llVecDist(Destination, base.llGetPos());
             // Both branches move toward aimPos; the only difference is that within 5 units the
             // waypoint index also advances.
-            if ((double)(double)dist > 5.0) base.llMoveToTarget(aimPos, (double)(double)DAMPING); else
+            if ((double)dist > 5.0) base.llMoveToTarget(aimPos, (double)DAMPING); else
             {
-                base.llMoveToTarget(aimPos, (double)(double)DAMPING);
+                base.llMoveToTarget(aimPos, (double)DAMPING);
                 counter++;
                 // Wrapping to the first entry makes the waypoints a closed loop that repeats for
                 // as long as the timer runs.
@@ -108,7 +107,7 @@ namespace SecondLife
                     running = FALSE;
                     base.llSetAlpha(1.0, (int)new LSLInteger(-1));
                     stop();
-                    base.llSetTimerEvent((double)(double)new LSLFloat(0.0));
+                    base.llSetTimerEvent((double)new LSLFloat(0.0));
                     base.llSetStatus(1, (int)FALSE);
                 }
                 else
@@ -122,7 +121,7 @@ namespace SecondLife
                     running = TRUE;
                     // Starting the timer is what drives motion; with the timer at 0.0,
                     // default_event_timer no longer runs.
-                    base.llSetTimerEvent((double)(double)INTERVAL);
+                    base.llSetTimerEvent((double)INTERVAL);
                     base.llSetStatus(1, (int)TRUE);
                     base.llMessageLinked(-1, 0, "off", "00000000-0000-0000-0000-000000000000");
                     run();

@@ -36,9 +36,9 @@ namespace SecondLife {
 		// global script variables
 		public Script() {
 			Private = new LSL_Integer(1);
-			Sitpos = new LSL_Vector((LSL_Float) new LSL_Float(1.3),(LSL_Float) new LSL_Float(-0.2),(LSL_Float) new LSL_Float(2.15));
-			SitrotV = new LSL_Vector((LSL_Float) new LSL_Integer(0),(LSL_Float) new LSL_Float(-20.0),(LSL_Float) new LSL_Integer(0));
-			Sitrot = new LSL_Rotation((LSL_Float) new LSL_Float(0.0),(LSL_Float) new LSL_Float(0.0),(LSL_Float) new LSL_Float(0.0),(LSL_Float) new LSL_Float(0.0));
+			Sitpos = new LSL_Vector(new LSL_Float(1.3),new LSL_Float(-0.2),new LSL_Float(2.15));
+			SitrotV = new LSL_Vector((LSL_Float) new LSL_Integer(0),new LSL_Float(-20.0),(LSL_Float) new LSL_Integer(0));
+			Sitrot = new LSL_Rotation(new LSL_Float(0.0),new LSL_Float(0.0),new LSL_Float(0.0),new LSL_Float(0.0));
 			tt = new LSL_Integer(0);
 			oldagent = new LSL_String("");
 			agent = new LSL_String("");
@@ -69,8 +69,8 @@ namespace SecondLife {
 			llSetVehicleFloatParam(31, new LSL_Float(0.1));
 			llSetVehicleFloatParam(34, new LSL_Float(0.1));
 			llSetVehicleFloatParam(35, new LSL_Float(0.1));
-			llSetVehicleVectorParam(16, new LSL_Vector((LSL_Float) new LSL_Float(10.0),(LSL_Float) new LSL_Float(2.0),(LSL_Float) new LSL_Float(1000.0)));
-			llSetVehicleVectorParam(17, new LSL_Vector((LSL_Float) new LSL_Float(0.1),(LSL_Float) new LSL_Float(0.1),(LSL_Float) new LSL_Float(0.1)));
+			llSetVehicleVectorParam(16, new LSL_Vector(new LSL_Float(10.0),new LSL_Float(2.0),new LSL_Float(1000.0)));
+			llSetVehicleVectorParam(17, new LSL_Vector(new LSL_Float(0.1),new LSL_Float(0.1),new LSL_Float(0.1)));
 			llSetVehicleFloatParam(36, new LSL_Float(0.5));
 			llSetVehicleFloatParam(37, new LSL_Float(0.5));
 		}
@@ -85,7 +85,7 @@ namespace SecondLife {
 			LSL_Vector rot=llRot2Euler(llGetRot());
 			// Only yaw is kept, so the vehicle sits level while keeping its heading.
 			LSL_Rotation dr=llEuler2Rot(new LSL_Vector((LSL_Float) new LSL_Integer(0),(LSL_Float) new LSL_Integer(0),(LSL_Float) rot.z));
-			llSetPos(new LSL_Vector((LSL_Float) p.x,(LSL_Float) p.y,(LSL_Float) z));
+			llSetPos(new LSL_Vector((LSL_Float) p.x,(LSL_Float) p.y,z));
 			llSetRot(dr);
 			// 0.0174532924 converts degrees to radians, so the seat is tilted -20 degrees about y.
 			Sitrot = llEuler2Rot((float)(0.0174532924)*SitrotV);
@@ -94,8 +94,8 @@ namespace SecondLife {
 			llSetVehicleType(0);
 			// These messages stop the wheel spin and centre the steering on the linked parts,
 			// matching the "S" and "WC" defaults of the fields.
-			llMessageLinked(-2, (LSL_Integer) new LSL_Integer(0), (LSL_String) new LSL_String("S"), "00000000-0000-0000-0000-000000000000");
-			llMessageLinked(-2, (LSL_Integer) new LSL_Integer(0), (LSL_String) new LSL_String("WC"), "00000000-0000-0000-0000-000000000000");
+			llMessageLinked(-2, new LSL_Integer(0), new LSL_String("S"), "00000000-0000-0000-0000-000000000000");
+			llMessageLinked(-2, new LSL_Integer(0), new LSL_String("WC"), "00000000-0000-0000-0000-000000000000");
 			Wheeldir = new LSL_String("WC");
 			NewWheeldir = new LSL_String("WC");
 			Wheelrot = new LSL_String("S");
@@ -107,16 +107,16 @@ namespace SecondLife {
 			llSetPrimitiveParams(new LSL_List(((
 				object) new LSL_Integer(2)),((
 				object) new LSL_Integer(2))));
-			llMessageLinked(-2, (LSL_Integer) new LSL_Integer(0), (LSL_String) new LSL_String("SetMat"), "00000000-0000-0000-0000-000000000000");
+			llMessageLinked(-2, new LSL_Integer(0), new LSL_String("SetMat"), "00000000-0000-0000-0000-000000000000");
 		}
 
 		private void Sound(LSL_Integer n) {
 			if(n!=oldsound) {
 				oldsound=n;
 				if(n==new LSL_Integer(2)) {
-					llLoopSound((LSL_String) new LSL_String("RUNNING"),(LSL_Float) new LSL_Integer(1));
+					llLoopSound(new LSL_String("RUNNING"),(LSL_Float) new LSL_Integer(1));
 				} else if(n==new LSL_Integer(1)) {
-					llLoopSound((LSL_String) new LSL_String("IDLE"),(LSL_Float) new LSL_Integer(1));
+					llLoopSound(new LSL_String("IDLE"),(LSL_Float) new LSL_Integer(1));
 				} else {
 					llStopSound();
 				}
@@ -142,7 +142,7 @@ namespace SecondLife {
 				agent=llAvatarOnSitTarget();
 				if(agent!=new LSL_Key("00000000-0000-0000-0000-000000000000")) {
 					// With Private at 1, anyone but the owner is unseated at once.
-					if((agent!=(LSL_String) llGetOwner())&(Private==new LSL_Integer(1))) {
+					if((agent!=llGetOwner())&(Private==new LSL_Integer(1))) {
 						llSay(0,not_owner_message);
 						llUnSit(agent);
 					} else {
@@ -155,10 +155,10 @@ namespace SecondLife {
 						llSetStatus(1, TRUE);
 						llSleep(new LSL_Float(0.1));
 						Run=new LSL_Integer(1);
-						llSensor((LSL_String) new LSL_String("Non-Entity"), new LSL_Key("00000000-0000-0000-0000-000000000000"), PASSIVE, new LSL_Float(1.0), (float)1.57079637);
+						llSensor(new LSL_String("Non-Entity"), new LSL_Key("00000000-0000-0000-0000-000000000000"), PASSIVE, new LSL_Float(1.0), (float)1.57079637);
 						// Controls are taken only after the permission is granted, in
 						// run_time_permissions.
-						llRequestPermissions((LSL_String) agent, PERMISSION_TAKE_CONTROLS|PERMISSION_TRIGGER_ANIMATION);
+						llRequestPermissions(agent, PERMISSION_TAKE_CONTROLS|PERMISSION_TRIGGER_ANIMATION);
 						Sound(new LSL_Integer(1));
 					}
 				} else {
@@ -167,7 +167,7 @@ namespace SecondLife {
 					Init();
 					llSleep(new LSL_Float(0.4));
 					llReleaseControls();
-					llMessageLinked(-2, (LSL_Integer) new LSL_Integer(0), (LSL_String) new LSL_String("S"), "00000000-0000-0000-0000-000000000000");
+					llMessageLinked(-2, new LSL_Integer(0), new LSL_String("S"), "00000000-0000-0000-0000-000000000000");
 					Run=new LSL_Integer(0);
 					llStopSound();
 				}
@@ -186,19 +186,19 @@ namespace SecondLife {
 
 		public void default_event_control(LSL_String id, LSL_Integer level, LSL_Integer edge) {
 			LSL_Integer Vdir=new LSL_Integer(1);
-			LSL_Vector pos=new LSL_Vector((LSL_Float) new LSL_Float(0.0),(LSL_Float) new LSL_Float(0.0),(LSL_Float) new LSL_Float(0.0));
+			LSL_Vector pos=new LSL_Vector(new LSL_Float(0.0),new LSL_Float(0.0),new LSL_Float(0.0));
 			LSL_Vector VelV=llGetVel();
 			LSL_Float VelLin=llVecMag(VelV);
 			if((level&new LSL_Integer(1))!=new LSL_Integer(0)) {
-				llSetVehicleVectorParam(16, new LSL_Vector((LSL_Float) new LSL_Float(10.0),(LSL_Float) new LSL_Float(2.0),(LSL_Float) new LSL_Float(1000.0)));
-				llSetVehicleVectorParam(18, new LSL_Vector((LSL_Float) forward_power,(LSL_Float) new LSL_Integer(0),(LSL_Float) new LSL_Integer(0)));
+				llSetVehicleVectorParam(16, new LSL_Vector(new LSL_Float(10.0),new LSL_Float(2.0),new LSL_Float(1000.0)));
+				llSetVehicleVectorParam(18, new LSL_Vector(forward_power,(LSL_Float) new LSL_Integer(0),(LSL_Float) new LSL_Integer(0)));
 				Vdir=new LSL_Integer(1);
 				NewWheelrot=new LSL_String("F");
 				Speed=new LSL_Integer(20);
 			}
 			if((level&new LSL_Integer(2))!=new LSL_Integer(0)) {
-				llSetVehicleVectorParam(16, new LSL_Vector((LSL_Float) new LSL_Float(10.0),(LSL_Float) new LSL_Float(2.0),(LSL_Float) new LSL_Float(1000.0)));
-				llSetVehicleVectorParam(18, new LSL_Vector((LSL_Float) reverse_power,(LSL_Float) new LSL_Integer(0),(LSL_Float) new LSL_Integer(0)));
+				llSetVehicleVectorParam(16, new LSL_Vector(new LSL_Float(10.0),new LSL_Float(2.0),new LSL_Float(1000.0)));
+				llSetVehicleVectorParam(18, new LSL_Vector(reverse_power,(LSL_Float) new LSL_Integer(0),(LSL_Float) new LSL_Integer(0)));
 				Vdir= -(new LSL_Integer(1));
 				NewWheelrot=new LSL_String("R");
 				Speed=new LSL_Integer(10);
@@ -231,11 +231,11 @@ namespace SecondLife {
 			// Links are messaged only when the wheel state changes, not on every control event.
 			if(Wheeldir!=NewWheeldir) {
 				Wheeldir=NewWheeldir;
-				llMessageLinked(-2, (LSL_Integer) new LSL_Integer(0), (LSL_String) Wheeldir, "00000000-0000-0000-0000-000000000000");
+				llMessageLinked(-2, new LSL_Integer(0), Wheeldir, "00000000-0000-0000-0000-000000000000");
 			}
 			if(Wheelrot!=NewWheelrot) {
 				Wheelrot=NewWheelrot;
-				llMessageLinked(-2, (LSL_Integer) new LSL_Integer(0), (LSL_String) Wheelrot, "00000000-0000-0000-0000-000000000000");
+				llMessageLinked(-2, new LSL_Integer(0), Wheelrot, "00000000-0000-0000-0000-000000000000");
 
 			}
 		}
@@ -257,15 +257,15 @@ namespace SecondLife {
 				// "S" here means the next forward or reverse press is seen as a change and
 				// re-messaged.
 				if(Speed==new LSL_Integer(1)) {
-					llSetVehicleVectorParam(16, new LSL_Vector((LSL_Float) new LSL_Float(1.0),(LSL_Float) new LSL_Float(2.0),(LSL_Float) new LSL_Float(1000.0)));
+					llSetVehicleVectorParam(16, new LSL_Vector(new LSL_Float(1.0),new LSL_Float(2.0),new LSL_Float(1000.0)));
 					llSetVehicleVectorParam(18, new LSL_Vector((LSL_Float) new LSL_Integer(0),(LSL_Float) new LSL_Integer(0),(LSL_Float) new LSL_Integer(0)));
-					llMessageLinked(-2, (LSL_Integer) new LSL_Integer(0), (LSL_String) new LSL_String("S"), "00000000-0000-0000-0000-000000000000");
+					llMessageLinked(-2, new LSL_Integer(0), new LSL_String("S"), "00000000-0000-0000-0000-000000000000");
 					Sound(new LSL_Integer(1));
 					Wheelrot=new LSL_String("S");
 				}
 			}
 			// The sensor is re-armed only while driven. Clearing Run on stand-up ends the loop.
-			if(Run==new LSL_Integer(1)) llSensor((LSL_String) new LSL_String("Non-Entity"), new LSL_Key("00000000-0000-0000-0000-000000000000"), PASSIVE, new LSL_Float(1.0), (float)1.57079637);
+			if(Run==new LSL_Integer(1)) llSensor(new LSL_String("Non-Entity"), new LSL_Key("00000000-0000-0000-0000-000000000000"), PASSIVE, new LSL_Float(1.0), (float)1.57079637);
 		}
 
 	}

@@ -18,8 +18,8 @@ namespace SecondLife
     public void default_event_state_entry() {
     // Param 7 is the size rule; link 1 is the root prim. The sizes differ only in height, 2.5 here
     // and 3 in "up".
-    base.llSetLinkPrimitiveParams((int)new LSLInteger(1), new list((object) (int) 7, (object) new Vector3((double) (double) new LSLFloat(1.5), (double) (double) new LSLFloat(1.5), (double) (double) new LSLFloat(2.5))));
-    base.llSetTimerEvent((double) (double) new LSLFloat(1.1));
+    base.llSetLinkPrimitiveParams((int)new LSLInteger(1), new list((object) (int) 7, (object) new Vector3((double)new LSLFloat(1.5), (double)new LSLFloat(1.5), (double)new LSLFloat(2.5))));
+    base.llSetTimerEvent((double)new LSLFloat(1.1));
     }
 
     public void default_event_timer() {
@@ -29,8 +29,8 @@ namespace SecondLife
     }
 
     public void up_event_state_entry() {
-    base.llSetLinkPrimitiveParams((int)new LSLInteger(1), new list((object) (int) 7, (object) new Vector3((double) (double) new LSLFloat(1.5), (double) (double) new LSLFloat(1.5), (double) (double) new LSLFloat(3))));
-    base.llSetTimerEvent((double) (double) new LSLFloat(1.1));
+    base.llSetLinkPrimitiveParams((int)new LSLInteger(1), new list((object) (int) 7, (object) new Vector3((double)new LSLFloat(1.5), (double)new LSLFloat(1.5), (double)new LSLFloat(3))));
+    base.llSetTimerEvent((double)new LSLFloat(1.1));
     }
 
     public void up_event_timer() {

@@ -22,7 +22,7 @@ rotLocal = rotXYZ * rotLocal;
 llSetLocalRot(rotLocal);
 // The door closes by itself only when TIMER_CLOSE is positive; zero or less leaves it open until
 // touched.
-if(TIMER_CLOSE > 0)llSetTimerEvent((LSLFloat)(TIMER_CLOSE)); }
+if(TIMER_CLOSE > 0)llSetTimerEvent(TIMER_CLOSE); }
 else {
 if(is_open == FALSE)return;
 // Stopping the timer keeps a touch-close from being followed by a timer event on a door already

@@ -54,14 +54,14 @@ namespace SecondLife
             }
             // The index is shifted down by one before padding, so "12" becomes "11" and "01"
             // becomes "00".
-            index = generate_index((LSLInteger)index - (LSLInteger)((LSLInteger)1));
+            index = generate_index((LSLInteger)index - (LSLInteger)1);
             // Turns the object 90 degrees about the X axis, converted to radians.
-            Quaternion rot = llEuler2Rot(new Vector3((LSLFloat)(new LSLFloat(90D) * (LSLFloat)(0.01745329238474369)), (LSLFloat)(new LSLFloat(0D)), (LSLFloat)(new LSLFloat(0D))));
+            Quaternion rot = llEuler2Rot(new Vector3(new LSLFloat(90D) * (LSLFloat)(0.01745329238474369), new LSLFloat(0D), new LSLFloat(0D)));
             llSetRot(rot);
             // Size is the fraction times 20. For example, 123456789 gives "0.3456789", so the
             // scale is about 6.91 on every axis.
-            LSLFloat scale = (LSLFloat)(fraction) * (LSLFloat)(new LSLFloat(2D)) * (LSLFloat)(new LSLFloat(10D));
-            llSetScale(new Vector3((LSLFloat)(scale), (LSLFloat)(scale), (LSLFloat)(scale)));
+            LSLFloat scale = (LSLFloat)(fraction) * new LSLFloat(2D) * new LSLFloat(10D);
+            llSetScale(new Vector3(scale, scale, scale));
             LSLString pName = (LSLString)"geometry_" + index;
             // PRIM_TYPE (9) is set to a sculpted shape (7) using the named sculpt map, with sculpt
             // type 1.
