@@ -33,14 +33,14 @@ namespace SecondLife
 
         private void run()
         {
-            base.llMessageLinked(-1, 0, "on", "00000000-0000-0000-0000-000000000000");
-            base.llSetStatus(1, (int)TRUE);
+            base.llMessageLinked(LINK_SET, 0, "on", NULL_KEY);
+            base.llSetStatus(STATUS_PHYSICS, (int)TRUE);
         }
 
         private void stop()
         {
-            base.llSetStatus(1, (int)FALSE);
-            base.llMessageLinked(-1, 0, "off", "00000000-0000-0000-0000-000000000000");
+            base.llSetStatus(STATUS_PHYSICS, (int)FALSE);
+            base.llMessageLinked(LINK_SET, 0, "off", NULL_KEY);
         }
 
         public void default_event_state_entry()
@@ -49,10 +49,10 @@ namespace SecondLife
             // The swim always starts from the first waypoint, counter 0.
             Destination = base.llList2Vector(coords, (int)counter);
             base.llSetStatus(16, (int)TRUE);
-            base.llMessageLinked(-1, 0, "off", "00000000-0000-0000-0000-000000000000");
-            base.llSetAlpha(1.0, (int)new LSLInteger(-1));
+            base.llMessageLinked(LINK_SET, 0, "off", NULL_KEY);
+            base.llSetAlpha(1.0, ALL_SIDES);
             gTau = 10.0;
-            base.llSetStatus(1, (int)FALSE);
+            base.llSetStatus(STATUS_PHYSICS, (int)FALSE);
         }
 
         public void default_event_timer()
@@ -64,10 +64,10 @@ namespace SecondLife
             LSLFloat dist;
             // Over one 80-tick cycle the linked parts get "on" at 20, "off" at 27, "on" at 35,
             // then "off" on every tick from 38 until the counter wraps.
-            if ((bool)(swim == 20)) base.llMessageLinked(-1, 0, "on", "00000000-0000-0000-0000-000000000000");
-            if ((bool)(swim == 27)) base.llMessageLinked(-1, 0, "off", "00000000-0000-0000-0000-000000000000");
-            if ((bool)(swim == 35)) base.llMessageLinked(-1, 0, "on", "00000000-0000-0000-0000-000000000000");
-            if ((bool)(swim > 37)) base.llMessageLinked(-1, 0, "off", "00000000-0000-0000-0000-000000000000");
+            if ((bool)(swim == 20)) base.llMessageLinked(LINK_SET, 0, "on", NULL_KEY);
+            if ((bool)(swim == 27)) base.llMessageLinked(LINK_SET, 0, "off", NULL_KEY);
+            if ((bool)(swim == 35)) base.llMessageLinked(LINK_SET, 0, "on", NULL_KEY);
+            if ((bool)(swim > 37)) base.llMessageLinked(LINK_SET, 0, "off", NULL_KEY);
             // Between ticks 21 and 39 the target height follows calc's sine arc around 20; outside
             // that window it is held flat at 20. Tick 20 itself is still flat.
             if ((bool)(swim > 20) && (bool)(swim < 40)) aimPos.z = (double)(calc((LSLFloat)swim) + 20); else aimPos.z = (double)20;
@@ -105,10 +105,10 @@ namespace SecondLife
                 {
                     base.llOwnerSay((string)new LSLString("Orca stopped"));
                     running = FALSE;
-                    base.llSetAlpha(1.0, (int)new LSLInteger(-1));
+                    base.llSetAlpha(1.0, ALL_SIDES);
                     stop();
                     base.llSetTimerEvent((double)new LSLFloat(0.0));
-                    base.llSetStatus(1, (int)FALSE);
+                    base.llSetStatus(STATUS_PHYSICS, (int)FALSE);
                 }
                 else
                 {
@@ -117,13 +117,13 @@ namespace SecondLife
                     myrot = base.llGetRot();
                     // The root and every linked prim go fully transparent while running; stopping
                     // restores them to opaque.
-                    base.llSetAlpha(0.0, (int)new LSLInteger(-1));
+                    base.llSetAlpha(0.0, ALL_SIDES);
                     running = TRUE;
                     // Starting the timer is what drives motion; with the timer at 0.0,
                     // default_event_timer no longer runs.
                     base.llSetTimerEvent((double)INTERVAL);
-                    base.llSetStatus(1, (int)TRUE);
-                    base.llMessageLinked(-1, 0, "off", "00000000-0000-0000-0000-000000000000");
+                    base.llSetStatus(STATUS_PHYSICS, (int)TRUE);
+                    base.llMessageLinked(LINK_SET, 0, "off", NULL_KEY);
                     run();
                 }
             }

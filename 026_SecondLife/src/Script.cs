@@ -77,7 +77,7 @@ namespace SecondLife {
 
 		private void Init() {
 			Sound(new LSL_Integer(0));
-			llSetStatus(1, FALSE);
+			llSetStatus(STATUS_PHYSICS, FALSE);
 			LSL_Vector p=llGetPos();
 			// Ground height is sampled under the current position. The 0.52 offset rests the hull
 			// on it.
@@ -94,8 +94,8 @@ namespace SecondLife {
 			llSetVehicleType(0);
 			// These messages stop the wheel spin and centre the steering on the linked parts,
 			// matching the "S" and "WC" defaults of the fields.
-			llMessageLinked(-2, new LSL_Integer(0), new LSL_String("S"), "00000000-0000-0000-0000-000000000000");
-			llMessageLinked(-2, new LSL_Integer(0), new LSL_String("WC"), "00000000-0000-0000-0000-000000000000");
+			llMessageLinked(-2, new LSL_Integer(0), new LSL_String("S"), NULL_KEY);
+			llMessageLinked(-2, new LSL_Integer(0), new LSL_String("WC"), NULL_KEY);
 			Wheeldir = new LSL_String("WC");
 			NewWheeldir = new LSL_String("WC");
 			Wheelrot = new LSL_String("S");
@@ -107,7 +107,7 @@ namespace SecondLife {
 			llSetPrimitiveParams(new LSL_List(((
 				object) new LSL_Integer(2)),((
 				object) new LSL_Integer(2))));
-			llMessageLinked(-2, new LSL_Integer(0), new LSL_String("SetMat"), "00000000-0000-0000-0000-000000000000");
+			llMessageLinked(-2, new LSL_Integer(0), new LSL_String("SetMat"), NULL_KEY);
 		}
 
 		private void Sound(LSL_Integer n) {
@@ -138,9 +138,9 @@ namespace SecondLife {
 		}
 
 		public void default_event_changed(LSL_Integer change) {
-			if((change&new LSL_Integer(32))==new LSL_Integer(32)) {
+			if((change&CHANGED_LINK)==CHANGED_LINK) {
 				agent=llAvatarOnSitTarget();
-				if(agent!=new LSL_Key("00000000-0000-0000-0000-000000000000")) {
+				if(agent!=NULL_KEY) {
 					// With Private at 1, anyone but the owner is unseated at once.
 					if((agent!=llGetOwner())&(Private==new LSL_Integer(1))) {
 						llSay(0,not_owner_message);
@@ -152,10 +152,10 @@ namespace SecondLife {
 						// Vehicle parameters and materials are applied before physics is switched
 						// on. The pauses give them time to take effect.
 						llSleep(new LSL_Float(0.4));
-						llSetStatus(1, TRUE);
+						llSetStatus(STATUS_PHYSICS, TRUE);
 						llSleep(new LSL_Float(0.1));
 						Run=new LSL_Integer(1);
-						llSensor(new LSL_String("Non-Entity"), new LSL_Key("00000000-0000-0000-0000-000000000000"), PASSIVE, new LSL_Float(1.0), (float)1.57079637);
+						llSensor(new LSL_String("Non-Entity"), NULL_KEY, PASSIVE, new LSL_Float(1.0), (float)1.57079637);
 						// Controls are taken only after the permission is granted, in
 						// run_time_permissions.
 						llRequestPermissions(agent, PERMISSION_TAKE_CONTROLS|PERMISSION_TRIGGER_ANIMATION);
@@ -167,7 +167,7 @@ namespace SecondLife {
 					Init();
 					llSleep(new LSL_Float(0.4));
 					llReleaseControls();
-					llMessageLinked(-2, new LSL_Integer(0), new LSL_String("S"), "00000000-0000-0000-0000-000000000000");
+					llMessageLinked(-2, new LSL_Integer(0), new LSL_String("S"), NULL_KEY);
 					Run=new LSL_Integer(0);
 					llStopSound();
 				}
@@ -231,11 +231,11 @@ namespace SecondLife {
 			// Links are messaged only when the wheel state changes, not on every control event.
 			if(Wheeldir!=NewWheeldir) {
 				Wheeldir=NewWheeldir;
-				llMessageLinked(-2, new LSL_Integer(0), Wheeldir, "00000000-0000-0000-0000-000000000000");
+				llMessageLinked(-2, new LSL_Integer(0), Wheeldir, NULL_KEY);
 			}
 			if(Wheelrot!=NewWheelrot) {
 				Wheelrot=NewWheelrot;
-				llMessageLinked(-2, new LSL_Integer(0), Wheelrot, "00000000-0000-0000-0000-000000000000");
+				llMessageLinked(-2, new LSL_Integer(0), Wheelrot, NULL_KEY);
 
 			}
 		}
@@ -259,13 +259,13 @@ namespace SecondLife {
 				if(Speed==new LSL_Integer(1)) {
 					llSetVehicleVectorParam(16, new LSL_Vector(new LSL_Float(1.0),new LSL_Float(2.0),new LSL_Float(1000.0)));
 					llSetVehicleVectorParam(18, new LSL_Vector((LSL_Float) new LSL_Integer(0),(LSL_Float) new LSL_Integer(0),(LSL_Float) new LSL_Integer(0)));
-					llMessageLinked(-2, new LSL_Integer(0), new LSL_String("S"), "00000000-0000-0000-0000-000000000000");
+					llMessageLinked(-2, new LSL_Integer(0), new LSL_String("S"), NULL_KEY);
 					Sound(new LSL_Integer(1));
 					Wheelrot=new LSL_String("S");
 				}
 			}
 			// The sensor is re-armed only while driven. Clearing Run on stand-up ends the loop.
-			if(Run==new LSL_Integer(1)) llSensor(new LSL_String("Non-Entity"), new LSL_Key("00000000-0000-0000-0000-000000000000"), PASSIVE, new LSL_Float(1.0), (float)1.57079637);
+			if(Run==new LSL_Integer(1)) llSensor(new LSL_String("Non-Entity"), NULL_KEY, PASSIVE, new LSL_Float(1.0), (float)1.57079637);
 		}
 
 	}

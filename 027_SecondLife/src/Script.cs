@@ -67,7 +67,7 @@ namespace SecondLife
     avatar = llAvatarOnSitTarget();
     // llAvatarOnSitTarget returns the all-zero key when the seat is empty, so this tells a sit
     // from a stand.
-    if (avatar != "00000000-0000-0000-0000-000000000000") 
+    if (avatar != NULL_KEY) 
     { 
      hide();
      llRequestPermissions((string)avatar,PERMISSION_TRIGGER_ANIMATION);
@@ -76,7 +76,7 @@ namespace SecondLife
     { 
      // Stopping an animation needs a granted permission, so it is only attempted once a
      // permissions key exists.
-     if (llGetPermissionsKey() != "00000000-0000-0000-0000-000000000000") 
+     if (llGetPermissionsKey() != NULL_KEY) 
      { 
       llStopAnimation(ANIMATION);
      } 

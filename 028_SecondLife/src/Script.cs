@@ -28,7 +28,7 @@ namespace SecondLife {
 		if((bool)(change & CHANGED_LINK)) {
 			// A seated avatar is reported as a link change; a null key here means the sitter stood
 			// up, so the else branch undoes the animation.
-			if((bool)(base.llAvatarOnSitTarget() != "00000000-0000-0000-0000-000000000000")) {
+			if((bool)(base.llAvatarOnSitTarget() != NULL_KEY)) {
 				base.llRequestPermissions((string)base.llAvatarOnSitTarget(), PERMISSION_TRIGGER_ANIMATION | PERMISSION_CONTROL_CAMERA);
 			} else {
 				LSLInteger perms = base.llGetPermissions();

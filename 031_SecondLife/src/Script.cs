@@ -54,7 +54,7 @@ namespace SecondLife
                 // Tells every prim in the link set, this one included, to switch off, with number
                 // 0 and a null key. Other parts are expected to react to the strings "on" and
                 // "off".
-                base.llMessageLinked((int)OpenSim.Region.ScriptEngine.Shared.ScriptBase.ScriptBaseClass.LINK_SET, (int)new OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0), (string)new OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLString(@"off"), (string)"00000000-0000-0000-0000-000000000000");
+                base.llMessageLinked((int)OpenSim.Region.ScriptEngine.Shared.ScriptBase.ScriptBaseClass.LINK_SET, (int)new OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0), (string)new OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLString(@"off"), NULL_KEY);
             }
 
         }
@@ -72,7 +72,7 @@ namespace SecondLife
                         base.llOwnerSay(@"whale is stopped");
                         iRunning = OpenSim.Region.ScriptEngine.Shared.ScriptBase.ScriptBaseClass.FALSE;
                         base.llSetStatus((int)OpenSim.Region.ScriptEngine.Shared.ScriptBase.ScriptBaseClass.STATUS_PHYSICS, (int)OpenSim.Region.ScriptEngine.Shared.ScriptBase.ScriptBaseClass.FALSE);
-                        base.llMessageLinked((int)OpenSim.Region.ScriptEngine.Shared.ScriptBase.ScriptBaseClass.LINK_SET, (int)new OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0), (string)new OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLString(@"off"), (string)"00000000-0000-0000-0000-000000000000");
+                        base.llMessageLinked((int)OpenSim.Region.ScriptEngine.Shared.ScriptBase.ScriptBaseClass.LINK_SET, (int)new OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0), (string)new OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLString(@"off"), NULL_KEY);
                         // A zero interval stops the timer, so no further movement targets are
                         // issued while physics is off.
                         base.llSetTimerEvent(0.0 );
@@ -90,7 +90,7 @@ namespace SecondLife
                         // message, so the whale moves under physics whenever it is running. The
                         // same order is kept, reversed, in the stop branch.
                         base.llSetStatus((int)OpenSim.Region.ScriptEngine.Shared.ScriptBase.ScriptBaseClass.STATUS_PHYSICS, (int)OpenSim.Region.ScriptEngine.Shared.ScriptBase.ScriptBaseClass.TRUE);
-                        base.llMessageLinked((int)OpenSim.Region.ScriptEngine.Shared.ScriptBase.ScriptBaseClass.LINK_SET, (int)new OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0), (string)new OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLString(@"on"), (string)"00000000-0000-0000-0000-000000000000");
+                        base.llMessageLinked((int)OpenSim.Region.ScriptEngine.Shared.ScriptBase.ScriptBaseClass.LINK_SET, (int)new OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger(0), (string)new OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLString(@"on"), NULL_KEY);
                         base.llSetStatus((int)OpenSim.Region.ScriptEngine.Shared.ScriptBase.ScriptBaseClass.STATUS_PHYSICS, (int)OpenSim.Region.ScriptEngine.Shared.ScriptBase.ScriptBaseClass.TRUE);
                     }
 

@@ -33,11 +33,11 @@ namespace SecondLife
             vDestination = llList2Vector (coords, (int)indexDestination) ;
             // Status flag 0x1 is physics. It is kept off while idle so the object stays put until
             // the owner starts it.
-            llSetStatus ((int)0x1, FALSE) ;
+            llSetStatus (STATUS_PHYSICS, FALSE) ;
             llSetStatus ((int)0x10, TRUE) ;
             // Link number -1 sends the message to every prim in the linkset, so all linked parts
             // stop their animation at reset.
-            llMessageLinked ((int)-1, (int)0, "off", NULL_KEY) ;
+            llMessageLinked (LINK_SET, 0, "off", NULL_KEY) ;
         }
         public void default_event_touch_start (LSLInteger p)
         {
@@ -48,19 +48,19 @@ namespace SecondLife
                 {
                     llOwnerSay ("whale is stopped") ;
                     iRunning = FALSE ;
-                    llSetStatus ((int)0x1, FALSE) ;
-                    llMessageLinked ((int)-1, (int)0, "off", NULL_KEY) ;
+                    llSetStatus (STATUS_PHYSICS, FALSE) ;
+                    llMessageLinked (LINK_SET, 0, "off", NULL_KEY) ;
                     llSetTimerEvent (0.0f) ;
-                    llSetStatus ((int)0x1, FALSE) ;
+                    llSetStatus (STATUS_PHYSICS, FALSE) ;
                 }
                 else
                 {
                     llOwnerSay ("whale is  running") ;
                     iRunning = TRUE ;
                     llSetTimerEvent (INTERVAL) ;
-                    llSetStatus ((int)0x1, TRUE) ;
-                    llMessageLinked ((int)-1, (int)0, "on", NULL_KEY) ;
-                    llSetStatus ((int)0x1, TRUE) ;
+                    llSetStatus (STATUS_PHYSICS, TRUE) ;
+                    llMessageLinked (LINK_SET, 0, "on", NULL_KEY) ;
+                    llSetStatus (STATUS_PHYSICS, TRUE) ;
                 }
             }
         }

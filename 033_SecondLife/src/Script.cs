@@ -14,7 +14,7 @@ namespace SecondLife
         {
             g_SitText = new LSLString("sit");
             g_Animation = new LSLString("sit");
-            g_LastAvatar = (LSLString)"00000000-0000-0000-0000-000000000000";
+            g_LastAvatar = NULL_KEY;
         }
 
         public void default_event_state_entry()
@@ -27,26 +27,26 @@ namespace SecondLife
         public void default_event_changed(LSLInteger change)
         {
             LSLString avatarId = llAvatarOnSitTarget();
-            // 32 is CHANGED_LINK; sitting and standing arrive as link changes.
-            if ((bool)(change & (LSLInteger)32))
+            // Sitting and standing arrive as link changes.
+            if ((bool)(change & CHANGED_LINK))
             {
                 // The null key marks an empty seat, so this branch fires only when a sitter
                 // arrives on a seat that was free.
-                if ((avatarId != "00000000-0000-0000-0000-000000000000" & g_LastAvatar == "00000000-0000-0000-0000-000000000000"))
+                if ((avatarId != NULL_KEY & g_LastAvatar == NULL_KEY))
                 {
                     g_LastAvatar = avatarId;
                     // Only the first sitter with trigger-animation permission not yet granted gets
                     // a request; if it was already held, no animation starts here.
-                    if ((bool)(~llGetPermissions() & (LSLInteger)16))
+                    if ((bool)(~llGetPermissions() & (LSLInteger)PERMISSION_TRIGGER_ANIMATION))
                     {
-                        llRequestPermissions((string)avatarId, 16);
+                        llRequestPermissions((string)avatarId, PERMISSION_TRIGGER_ANIMATION);
                         return;
                     }
                 }
                 // Seat now empty but a sitter was recorded: the occupant stood up.
-                if ((avatarId == "00000000-0000-0000-0000-000000000000" & g_LastAvatar != "00000000-0000-0000-0000-000000000000"))
+                if ((avatarId == NULL_KEY & g_LastAvatar != NULL_KEY))
                 {
-                    if ((bool)(llGetPermissions() & (LSLInteger)16))
+                    if ((bool)(llGetPermissions() & PERMISSION_TRIGGER_ANIMATION))
                     {
                         llStopAnimation((string)g_Animation);
                     }
@@ -61,7 +61,7 @@ namespace SecondLife
         {
             // Without trigger-animation permission the sitter is messaged and unseated, which runs
             // the stand-up path above.
-            if ((bool)!(perm & (LSLInteger)16))
+            if ((bool)!(perm & PERMISSION_TRIGGER_ANIMATION))
             {
                 llInstantMessage((string)g_LastAvatar, (string)(new LSLString("Permissions are Required.")));
                 llUnSit((string)g_LastAvatar);

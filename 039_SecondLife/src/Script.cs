@@ -27,7 +27,7 @@ namespace SecondLife
                 ;
             }
             else
-            {if (((llGetPermissions() & 16)))
+            {if (((llGetPermissions() & PERMISSION_TRIGGER_ANIMATION)))
                 {
                     llStopAnimation(HOLD_ANIM)
                     ;
@@ -37,7 +37,7 @@ namespace SecondLife
 
         public void default_event_run_time_permissions(global::OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLInteger perms)
         {
-            if (((perms & 16)))
+            if (((perms & PERMISSION_TRIGGER_ANIMATION)))
             {
                 llStartAnimation(HOLD_ANIM)
                 ;

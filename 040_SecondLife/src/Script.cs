@@ -70,7 +70,7 @@ namespace SecondLife
             // -1 means no inventory item of that name, so the texture is skipped and the default
             // stays.
             if ((bool)(llGetInventoryType(tName) != (LSLInteger)(-1)))
-                llSetTexture(tName, -1);
+                llSetTexture(tName, ALL_SIDES);
         }
     }
 }
