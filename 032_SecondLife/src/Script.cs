@@ -31,11 +31,10 @@ namespace SecondLife
         {
             indexDestination = 0 ;
             vDestination = llList2Vector (coords, (int)indexDestination) ;
-            // Status flag 0x1 is physics. It is kept off while idle so the object stays put until
-            // the owner starts it.
+            // Physics is kept off while idle so the object stays put until the owner starts it.
             llSetStatus (STATUS_PHYSICS, FALSE) ;
             llSetStatus ((int)0x10, TRUE) ;
-            // Link number -1 sends the message to every prim in the linkset, so all linked parts
+            // LINK_SET sends the message to every prim in the linkset, so all linked parts
             // stop their animation at reset.
             llMessageLinked (LINK_SET, 0, "off", NULL_KEY) ;
         }

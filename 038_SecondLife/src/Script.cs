@@ -13,7 +13,7 @@ namespace SecondLife
     {
       llSetTimerEvent((OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat)1);
       // Rule 23 is the point light, followed by its on flag, white color, intensity 1, radius 10
-      // and falloff 0.01. Rule 25 sets a 0.5 glow on face -1, which covers every face.
+      // and falloff 0.01. Rule 25 sets a 0.5 glow on all sides.
       llSetPrimitiveParams((new OpenSim.Region.ScriptEngine.Shared.LSL_Types.list(23, ScriptBaseClass.TRUE, new OpenSim.Region.ScriptEngine.Shared.LSL_Types.Vector3((OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat)1, (OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat)1, (OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat)1), (OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat)1, (OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat)10, (OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat)0.01, 25, ALL_SIDES, (OpenSim.Region.ScriptEngine.Shared.LSL_Types.LSLFloat)0.5)));
     }
     
