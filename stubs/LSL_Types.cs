@@ -26,6 +26,7 @@ namespace OpenSim.Region.ScriptEngine.Shared
 
             public static LSLInteger operator !(LSLInteger i) => i.value == 0 ? 1 : 0;
             public static LSLInteger operator &(LSLInteger a, LSLInteger b) => a.value & b.value;
+            public static LSLInteger operator ~(LSLInteger i) => ~i.value;
 
             public override string ToString() => value.ToString(Invariant);
         }

@@ -37,7 +37,7 @@ namespace SecondLife
                     g_LastAvatar = avatarId;
                     // Only the first sitter with trigger-animation permission not yet granted gets
                     // a request; if it was already held, no animation starts here.
-                    if ((bool)(~llGetPermissions() & (LSLInteger)PERMISSION_TRIGGER_ANIMATION))
+                    if ((bool)(~llGetPermissions() & PERMISSION_TRIGGER_ANIMATION))
                     {
                         llRequestPermissions((string)avatarId, PERMISSION_TRIGGER_ANIMATION);
                         return;
